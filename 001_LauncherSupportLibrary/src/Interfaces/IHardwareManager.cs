@@ -1,0 +1,8 @@
+using LauncherSupport.Library.Models;
+
+namespace LauncherSupport.Library.Interfaces;
+
+public interface IHardwareManager
+{
+    HardwareDriveInfo[] GetDrivesInfo(string[] directoriesPath);
+}

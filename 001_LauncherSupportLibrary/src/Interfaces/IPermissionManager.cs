@@ -1,0 +1,6 @@
+namespace LauncherSupport.Library.Interfaces;
+
+public interface IPermissionManager
+{
+    void ManagePermissions(string[] directoriesPath);
+}

@@ -1,0 +1,49 @@
+using LauncherSupport.Library.Interfaces;
+using LauncherSupport.Library.Models;
+using Microsoft.Extensions.Logging;
+
+namespace LauncherSupport.Library.Managers.Hardwares;
+
+public class HardwareManager : IHardwareManager
+{
+    private readonly ILogger<HardwareManager> _logger;
+    private readonly IDirectoryManager _directoryManager;
+
+    public HardwareManager(ILogger<HardwareManager> logger, IDirectoryManager directoryManager)
+    {
+        _logger = logger ?? throw new ArgumentNullException(nameof(logger));
+        _directoryManager = directoryManager ?? throw new ArgumentNullException(nameof(directoryManager));
+    }
+
+    public HardwareDriveInfo[] GetDrivesInfo(string[] directoriesPath)
+    {
+        try
+        {
+            var driveInfo = new Dictionary<string, HardwareDriveInfo>();
+            
+            foreach (var directoryPath in directoriesPath)
+            {
+                var driveName = _directoryManager.GetDirectoryRoot(directoryPath);
+                if (!driveInfo.ContainsKey(driveName))
+                {
+                    var drive = new DriveInfo(driveName);
+                    var availableFreeSpace = drive.AvailableFreeSpace;
+                    var driveFormat = drive.DriveFormat;
+                    var name = drive.Name;
+                    var totalSize = drive.TotalSize;
+                    
+                    driveInfo.Add(driveName, new HardwareDriveInfo(name, totalSize, availableFreeSpace, driveFormat));
+                    
+                    _logger.LogInformation($"[HardwareManager] - Drive info for drive: {driveName}");
+                }
+            }
+
+            return driveInfo.Values.ToArray();
+        }
+        catch (Exception ex)
+        {
+            _logger.LogInformation($"[HardwareManager] - Error when requesting drive info for directories: {ex.Message}");
+            throw;
+        }
+    }
+}

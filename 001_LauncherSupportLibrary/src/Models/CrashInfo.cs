@@ -1,0 +1,14 @@
+using System.Text.Json.Serialization;
+
+namespace LauncherSupport.Library.Models;
+
+public class CrashInfo
+{
+    public string DigestId { get; set; }
+
+    [JsonConstructor]
+    public CrashInfo(String digest_id)
+    {
+        DigestId = digest_id;
+    }
+}

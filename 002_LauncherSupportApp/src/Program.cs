@@ -1,0 +1,47 @@
+using LauncherSupport.Library.Configurations.Extensions;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using System.Threading.Tasks;
+
+namespace LauncherSupport.App;
+internal class Program
+{
+    /// <summary>
+    /// The int returned by App.Run is not used here, so the process exit code does not come from
+    /// the command result.
+    /// </summary>
+    static async Task Main(string[] args)
+    {
+        var host = CreateHostBuilder().Build();
+
+        try
+        {
+            // The host is started so hosted services and logging are running before the command
+            // runs.
+            await host.StartAsync();
+
+            host.Services
+                .GetRequiredService<App>()
+                .Run(args);
+
+            await host.StopAsync();
+        }
+        finally
+        {
+            host?.Dispose();
+        }
+    }
+
+    private static IHostBuilder CreateHostBuilder()
+    {
+        return Host.CreateDefaultBuilder()
+            .ConfigureServices((context, services) =>
+            {
+                // Transient, so each GetRequiredService call builds a new App with its
+                // dependencies injected.
+                services.AddTransient<App>();
+                services
+                    .AddLauncherSupport(); // Register services from the Library project here.
+            });
+    }
+}
