@@ -7,9 +7,9 @@ namespace LauncherSupport.Library.Managers.Permissions;
 public class LinuxPermissionManager : IPermissionManager
 {
     private readonly ILogger<LinuxPermissionManager> _logger;
-    private readonly DirectoryManager _directoryManager;
+    private readonly IDirectoryManager _directoryManager;
 
-    public LinuxPermissionManager(ILogger<LinuxPermissionManager> logger, DirectoryManager directoryManager)
+    public LinuxPermissionManager(ILogger<LinuxPermissionManager> logger, IDirectoryManager directoryManager)
     {
         _logger = logger ?? throw new ArgumentNullException(nameof(logger));
         _directoryManager = directoryManager ?? throw new ArgumentNullException(nameof(directoryManager));
