@@ -45,7 +45,7 @@ public class GameFileManager
         if(!_directoryManager.Exists(ShadersFolder)) return;
 
         var shaderFolders = _directoryManager.GetDirectories(ShadersFolder)
-            .Where(f => f.Name != "Crashes")
+            .Where(f => !f.Name.Equals("Crashes", StringComparison.OrdinalIgnoreCase))
             .ToArray();
             
         foreach(var folder in shaderFolders)
