@@ -142,10 +142,10 @@ public class App
 
         crashCommand.Add(getCrashInfoCommand);
 
-        // This is logged before any command has been invoked, not after it finishes.
-        _logger.LogInformation("Application ended.");
-
         // Invoke the command handler
-        return rootCommand.InvokeAsync(s).Result;
+        var exitCode = rootCommand.InvokeAsync(s).Result;
+
+        _logger.LogInformation("Application ended.");
+        return exitCode;
     }
 }

@@ -7,10 +7,9 @@ namespace LauncherSupport.App;
 internal class Program
 {
     /// <summary>
-    /// The int returned by App.Run is not used here, so the process exit code does not come from
-    /// the command result.
+    /// Returns the exit code that App.Run gets from System.CommandLine, non-zero for a usage error.
     /// </summary>
-    static async Task Main(string[] args)
+    static async Task<int> Main(string[] args)
     {
         var host = CreateHostBuilder().Build();
 
@@ -20,11 +19,12 @@ internal class Program
             // runs.
             await host.StartAsync();
 
-            host.Services
+            var exitCode = host.Services
                 .GetRequiredService<App>()
                 .Run(args);
 
             await host.StopAsync();
+            return exitCode;
         }
         finally
         {
