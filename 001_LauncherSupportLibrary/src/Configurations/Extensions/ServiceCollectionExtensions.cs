@@ -15,7 +15,7 @@ public static class ServiceCollectionExtensions
         services.AddLogging(logging =>
         {
             logging.ClearProviders();
-            logging.AddConsole();
+            logging.AddConsole(options => options.LogToStandardErrorThreshold = LogLevel.Error);
             logging.SetMinimumLevel(LogLevel.Error);
         });
         

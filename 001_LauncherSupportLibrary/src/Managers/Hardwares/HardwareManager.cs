@@ -42,7 +42,7 @@ public class HardwareManager : IHardwareManager
         }
         catch (Exception ex)
         {
-            _logger.LogInformation($"[HardwareManager] - Error when requesting drive info for directories: {ex.Message}");
+            _logger.LogError($"[HardwareManager] - Error when requesting drive info for directories: {ex.Message}");
             throw;
         }
     }

@@ -32,7 +32,7 @@ public class LinuxPermissionManager : IPermissionManager
         }
         catch (Exception ex)
         {
-            _logger.LogInformation($"[LinuxPermissionManager] - Error when creating directories: {ex.Message}");
+            _logger.LogError($"[LinuxPermissionManager] - Error when creating directories: {ex.Message}");
             throw;
         }
     }

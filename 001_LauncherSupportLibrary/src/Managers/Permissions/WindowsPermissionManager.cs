@@ -42,7 +42,7 @@ public class WindowsPermissionManager : IPermissionManager
         }
         catch (Exception ex)
         {
-            _logger.LogInformation($"[WindowsPermissionManager] - Error when managing permissions for directories: {ex.Message}");
+            _logger.LogError($"[WindowsPermissionManager] - Error when managing permissions for directories: {ex.Message}");
             throw;
         }
     }
