@@ -21,6 +21,18 @@ public class HardwareTests : AppTestBase
     }
 
     [Fact]
+    public void DriveInfo_NamesTheMountThatThePathIsOn()
+    {
+        var mount = DriveInfo.GetDrives().First(drive => drive.Name != "/" && drive.IsReady);
+
+        var result = Run("hardware", "drive-info", "--path", Path.Combine(mount.Name, "games"));
+
+        var entry = Assert.Single(result.GetProperty("Payload").EnumerateArray());
+        Assert.Equal(mount.Name, entry.GetProperty("Name").GetString());
+        Assert.Equal(mount.DriveFormat, entry.GetProperty("DriveFormat").GetString());
+    }
+
+    [Fact]
     public void DriveInfo_WithoutAPath_FailsWithNullArgument()
     {
         AssertFailure(Run("hardware", "drive-info"), "ERR_NULL_ARGUMENT");

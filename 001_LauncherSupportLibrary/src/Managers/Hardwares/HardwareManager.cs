@@ -23,7 +23,11 @@ public class HardwareManager : IHardwareManager
             
             foreach (var directoryPath in directoriesPath)
             {
-                var driveName = _directoryManager.GetDirectoryRoot(directoryPath);
+                // The drive is the longest mount point that holds the path, not "/" for a path on another mount.
+                var fullPath = Path.GetFullPath(directoryPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                var driveName = DriveInfo.GetDrives().Select(drive => drive.Name)
+                    .Where(name => fullPath.StartsWith(name.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                    .MaxBy(name => name.Length) ?? _directoryManager.GetDirectoryRoot(directoryPath);
                 if (!driveInfo.ContainsKey(driveName))
                 {
                     var drive = new DriveInfo(driveName);
