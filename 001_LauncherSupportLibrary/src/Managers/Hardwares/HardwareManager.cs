@@ -20,12 +20,13 @@ public class HardwareManager : IHardwareManager
         try
         {
             var driveInfo = new Dictionary<string, HardwareDriveInfo>();
+            var mountPoints = DriveInfo.GetDrives().Select(drive => drive.Name).ToArray();
             
             foreach (var directoryPath in directoriesPath)
             {
                 // The drive is the longest mount point that holds the path, not "/" for a path on another mount.
                 var fullPath = Path.GetFullPath(directoryPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-                var driveName = DriveInfo.GetDrives().Select(drive => drive.Name)
+                var driveName = mountPoints
                     .Where(name => fullPath.StartsWith(name.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
                     .MaxBy(name => name.Length) ?? _directoryManager.GetDirectoryRoot(directoryPath);
                 if (!driveInfo.ContainsKey(driveName))
