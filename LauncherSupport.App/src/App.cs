@@ -27,7 +27,7 @@ public class App
     /// Returns the exit code from System.CommandLine. Commands are only registered below; nothing
     /// runs until InvokeAsync at the end.
     /// </summary>
-    public int Run(string[] s)
+    public int Run(string[] args)
     {
         // Set console encoding to UTF-8
         Console.OutputEncoding = Encoding.UTF8;
@@ -143,7 +143,7 @@ public class App
         crashCommand.Add(getCrashInfoCommand);
 
         // Invoke the command handler
-        var exitCode = rootCommand.InvokeAsync(s).Result;
+        var exitCode = rootCommand.InvokeAsync(args).Result;
 
         _logger.LogInformation("Application ended.");
         return exitCode;
