@@ -32,12 +32,8 @@ public class HardwareManager : IHardwareManager
                 if (!driveInfo.ContainsKey(driveName))
                 {
                     var drive = new DriveInfo(driveName);
-                    var availableFreeSpace = drive.AvailableFreeSpace;
-                    var driveFormat = drive.DriveFormat;
-                    var name = drive.Name;
-                    var totalSize = drive.TotalSize;
                     
-                    driveInfo.Add(driveName, new HardwareDriveInfo(name, totalSize, availableFreeSpace, driveFormat));
+                    driveInfo.Add(driveName, new HardwareDriveInfo(drive.Name, drive.TotalSize, drive.AvailableFreeSpace, drive.DriveFormat));
                     
                     _logger.LogInformation($"[HardwareManager] - Drive info for drive: {driveName}");
                 }

@@ -23,8 +23,7 @@ public class LinuxPermissionManager : IPermissionManager
             {
                 if (_directoryManager.Exists(directoryPath))
                 {
-                    var permissions = "rwxr-xr-x";
-                    SetPermissions(directoryPath, permissions);
+                    SetPermissions(directoryPath, "rwxr-xr-x");
                 }
                 _logger.LogInformation($"[LinuxPermissionManager] - Managed permissions for: {directoryPath}");
             }
