@@ -7,8 +7,8 @@ public class CrashInfo
     public string DigestId { get; set; }
 
     [JsonConstructor]
-    public CrashInfo(String digest_id)
+    public CrashInfo(String digestId)
     {
-        DigestId = digest_id;
+        DigestId = digestId;
     }
 }
